@@ -39,7 +39,7 @@ namespace Library
 
             // Both methods repeat this endpoint and key, so a change here must be mirrored in the
             // text-question method.
-            string url = "https://llm.api.cloud.yandex.net/foundationModels/v1/completion";
+            string url = Environment.GetEnvironmentVariable("LLM_API_URL") ?? "https://llm.api.cloud.yandex.net/foundationModels/v1/completion";
             string apiKey = "YOUR_API_KEY";
 
             // A new client per call is disposed when the using block ends, so no headers or
@@ -82,7 +82,7 @@ namespace Library
                 }
             };
 
-            string url = "https://llm.api.cloud.yandex.net/foundationModels/v1/completion";
+            string url = Environment.GetEnvironmentVariable("LLM_API_URL") ?? "https://llm.api.cloud.yandex.net/foundationModels/v1/completion";
             string apiKey = "YOUR_API_KEY";
 
             using (HttpClient client = new HttpClient())

@@ -2,7 +2,6 @@ using Supabase;
 using System;
 using System.Threading.Tasks;
 using Library.Models;
-using Supabase.Interfaces; 
 using System.Collections.Generic;
 using Supabase.Gotrue;
 using System.Linq;

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Library;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using Newtonsoft.Json.Linq;
 
 namespace UnitTests
 {
@@ -19,6 +20,9 @@ namespace UnitTests
                 "Как сложатся отношения с коллегами на новой работе");
 
             Assert.IsNotNull(response);
+            var text = ReplyText(response);
+            StringAssert.Contains(text, "Пятая карта - Шут");
+            StringAssert.Contains(text, "Вопрос - Как сложатся отношения с коллегами на новой работе");
         }
 
         [TestMethod]
@@ -28,6 +32,12 @@ namespace UnitTests
                 "Что означает карта тройка мечей?");
 
             Assert.IsNotNull(response);
+            StringAssert.Contains(ReplyText(response), "Привет!Что означает карта тройка мечей?");
+        }
+
+        private static string ReplyText(string response)
+        {
+            return (string)JObject.Parse(response)["result"]["alternatives"][0]["message"]["text"];
         }
     }
 }

@@ -11,7 +11,7 @@ namespace UnitTests
 
         public SuitsTests()
         {
-            var url = "https://tarot-project.example";
+            var url = System.Environment.GetEnvironmentVariable("SUPABASE_URL") ?? "https://tarot-project.example";
             var key =
                 "YOUR_SUPABASE_ANON_KEY";
 

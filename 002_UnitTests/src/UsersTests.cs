@@ -14,7 +14,7 @@ namespace UnitTests
 
         public UsersTests()
         {
-            var url = "https://tarot-project.example";
+            var url = System.Environment.GetEnvironmentVariable("SUPABASE_URL") ?? "https://tarot-project.example";
             var key =
                 "YOUR_SUPABASE_ANON_KEY";
 
@@ -39,6 +39,15 @@ namespace UnitTests
         }
 
         [TestMethod]
+        public async Task GetUserByIdAsync_ReturnsEmptyList_WhenNoRowHasId()
+        {
+            var users = await _userService.GetUserById(-1);
+
+            Assert.IsNotNull(users);
+            Assert.AreEqual(0, users.Count);
+        }
+
+        [TestMethod]
         public async Task UpdateUserByIdAsync_ReturnsUser_WhenDataExists()
         {
             int id = 2;
@@ -46,7 +55,7 @@ namespace UnitTests
 
             Assert.IsNotNull(users);
             Assert.AreEqual(1, users.Count);
-            Assert.AreEqual(users[0].Name, "Иван");
+            Assert.AreEqual(users[0].Name, "Алексей");
             Assert.AreEqual(users[0].Date_of_birth, new DateTime(2000, 05, 14));
             Assert.AreEqual(users[0].Id_gender, 2);
             Assert.AreEqual(users[0].UID, "92c159f5-c368-4a44-a3f4-9d9d206be89a");
@@ -83,6 +92,15 @@ namespace UnitTests
         }
 
         [TestMethod]
+        public async Task UserAuthWithEmailAndPassword_ReturnsEmptySession_WhenPasswordIsWrong()
+        {
+            var session = await _userService.UserAuthWithEmailAndPassword("user@user.example", "wrong-password");
+
+            Assert.IsNotNull(session);
+            Assert.IsNull(session.User);
+        }
+
+        [TestMethod]
         public async Task RegisteredUserAddData_ReturnsUser()
         {
             string name = "User";
@@ -93,8 +111,10 @@ namespace UnitTests
             Assert.IsNotNull(user);
             Assert.AreEqual(1, user.Count);
             Assert.AreEqual(user[0].Name, "User");
-            Assert.AreEqual(user[0].Date_of_birth, new DateTime(2000, 1, 1));
+            Assert.AreEqual(user[0].Date_of_birth, new DateTime(2000, 1, 2));
             Assert.AreEqual(user[0].Id_gender, 1);
+            var account = await _userService.UserAuthWithEmailAndPassword("user@example.com", "YOUR_PASSWORD");
+            Assert.AreEqual(account.User.Id, user[0].UID);
         }
     }
 }
