@@ -4,7 +4,7 @@
 # stand-in stubs/CompletionServer on 127.0.0.1:5080. Exports SUPABASE_URL and LLM_API_URL.
 stubs_root=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
 
-if ! command -v pg_ctlcluster >/dev/null; then
+if ! compgen -G '/usr/lib/postgresql/*/bin/postgres' >/dev/null; then
     apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y postgresql || return 1
 fi
 read -r pg_version pg_cluster pg_port _ < <(pg_lsclusters -h | head -n 1)
