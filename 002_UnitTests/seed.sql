@@ -10,5 +10,4 @@ INSERT INTO "Users" ("Name", "Date_of_birth", "Id_gender", "UID") VALUES
     ('Иван', '2000-05-14', 2, '92c159f5-c368-4a44-a3f4-9d9d206be89a');
 
 INSERT INTO auth.users (id, email, encrypted_password) VALUES
-    ('4584e154-96db-4fbf-a26a-83187c7ae636', 'user@user.example', crypt('user12345', gen_salt('bf'))),
-    (DEFAULT, 'user@example.com', crypt('YOUR_PASSWORD', gen_salt('bf')));
+    ('4584e154-96db-4fbf-a26a-83187c7ae636', 'user@user.example', crypt('user12345', gen_salt('bf')));

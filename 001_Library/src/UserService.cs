@@ -81,12 +81,11 @@ namespace Library
             return new Session();
         }
         /// <summary>
-        /// Signs in first because UID comes from CurrentUser, which is null without an active
-        /// session and would then throw.
+        /// UID comes from CurrentUser, the account that signed up or signed in on this client; it is
+        /// null without an active session and would then throw.
         /// </summary>
         public async Task<List<Users>> RegisteredUserAddData(string name, DateTime date_of_birth, int id_gender)
         {
-            var loginResult = await _client.Auth.SignIn("user@example.com", "YOUR_PASSWORD");
             var user1 = new Users
             {
                 Name = name,

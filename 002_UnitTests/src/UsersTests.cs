@@ -106,6 +106,7 @@ namespace UnitTests
             string name = "User";
             DateTime date_of_birth = new DateTime(2000, 1, 2);
             int id_gender = 1;
+            var session = await _userService.UserRegistrationWithEmailAndPassword(RandomString(8) + "@mail.ru", "user12345");
             var user = await _userService.RegisteredUserAddData(name, date_of_birth, id_gender);
 
             Assert.IsNotNull(user);
@@ -113,8 +114,7 @@ namespace UnitTests
             Assert.AreEqual(user[0].Name, "User");
             Assert.AreEqual(user[0].Date_of_birth, new DateTime(2000, 1, 2));
             Assert.AreEqual(user[0].Id_gender, 1);
-            var account = await _userService.UserAuthWithEmailAndPassword("user@example.com", "YOUR_PASSWORD");
-            Assert.AreEqual(account.User.Id, user[0].UID);
+            Assert.AreEqual(session.User.Id, user[0].UID);
         }
     }
 }
