@@ -1,6 +1,6 @@
 # Sourced (". stubs/start.sh"): starts on this machine what the tests and the example talk to.
 # PostgreSQL (installed from Debian's packages when missing) with database "tarot" made anew from
-# 001_Library/db/schema.sql, stubs/Supabase/auth.sql and 002_UnitTests/seed.sql; the completion
+# Library/db/schema.sql, stubs/Supabase/auth.sql and UnitTests/seed.sql; the completion
 # stand-in stubs/CompletionServer on 127.0.0.1:5080. Exports SUPABASE_URL and LLM_API_URL.
 stubs_root=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
 
@@ -16,7 +16,7 @@ DROP DATABASE IF EXISTS tarot WITH (FORCE);
 CREATE DATABASE tarot OWNER tarot;
 SQL
 export SUPABASE_URL="Host=127.0.0.1;Port=$pg_port;Database=tarot;Username=tarot;Password=tarot"
-for sql in 001_Library/db/schema.sql stubs/Supabase/auth.sql 002_UnitTests/seed.sql; do
+for sql in Library/db/schema.sql stubs/Supabase/auth.sql UnitTests/seed.sql; do
     PGPASSWORD=tarot psql -q -h 127.0.0.1 -p "$pg_port" -U tarot -d tarot -v ON_ERROR_STOP=1 -f "$stubs_root/$sql" || return 1
 done
 

@@ -1,4 +1,4 @@
--- Test data, loaded after 001_Library/db/schema.sql and stubs/Supabase/auth.sql.
+-- Test data, loaded after Library/db/schema.sql and stubs/Supabase/auth.sql.
 INSERT INTO "Cards" ("Title", "Id_arcan", "Id_suit", "Image") VALUES
     ('Двойка жезлов', 2, 1, 'cards/wands_02.jpg'),
     ('Тройка мечей', 2, 2, 'cards/swords_03.jpg'),
