@@ -17,7 +17,7 @@ namespace Library
         /// Sends the five card names and the question as one user message and returns the raw JSON
         /// body unparsed; callers must extract the completion text themselves.
         /// </summary>
-        public static async Task<string> ApiRequestDecodingTheLinearLayout(string firstCard, string secondCard, string thirdCard, string fourthCard, string fithtCard, string question)
+        public static async Task<string> ApiRequestDecodingTheLinearLayout(string firstCard, string secondCard, string thirdCard, string fourthCard, string fifthCard, string question)
         {
             // The anonymous object's property names become the JSON field names, so renaming any
             // of them changes the request the service receives.
@@ -33,7 +33,7 @@ namespace Library
                 messages = new[]
                 {
                     new { role = "system", text = "Ты таролог с многолетним стажем. Помоги новичку, ответь на все его вопросы сам, не перенапрвляя его к другим"},
-                    new { role = "user", text = "Привет! Расшифруй линейный расклад из 5 картПервая карта - "+firstCard+"Вторая карта - "+secondCard+ "Третья карта - "+thirdCard+ "Четвертая карта - "+fourthCard+ "Пятая карта - "+fithtCard+ "Вопрос - "+question}
+                    new { role = "user", text = "Привет! Расшифруй линейный расклад из 5 картПервая карта - "+firstCard+"Вторая карта - "+secondCard+ "Третья карта - "+thirdCard+ "Четвертая карта - "+fourthCard+ "Пятая карта - "+fifthCard+ "Вопрос - "+question}
                 }
             };
 

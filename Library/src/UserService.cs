@@ -86,7 +86,7 @@ namespace Library
         /// </summary>
         public async Task<List<Users>> RegisteredUserAddData(string name, DateTime date_of_birth, int id_gender)
         {
-            var user1 = new Users
+            var user = new Users
             {
                 Name = name,
                 Date_of_birth = date_of_birth,
@@ -94,7 +94,7 @@ namespace Library
                 UID = _client.Auth.CurrentUser.Id
             };
             // Insert returns the stored rows, including values filled by the database.
-            var response = await _client.From<Users>().Insert(user1);
+            var response = await _client.From<Users>().Insert(user);
             if (response != null && response.Models != null)
             {
                 return response.Models; 

@@ -22,7 +22,7 @@ namespace UnitTests
         }
 
         [TestMethod]
-        public async Task GetAllSuitsAsync_ReturnsGenders_WhenDataExists()
+        public async Task GetAllSuitsAsync_ReturnsSuits_WhenDataExists()
         {
             var suits = await _suitService.GetAllSuitsAsync();
 
