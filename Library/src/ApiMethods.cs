@@ -54,8 +54,7 @@ namespace Library
                 // A non-success status does not throw here; an error body is returned to the
                 // caller like a normal result.
                 var response = await client.PostAsync(url, content);
-                var result = await response.Content.ReadAsStringAsync();
-                return result;
+                return await response.Content.ReadAsStringAsync();
             }
         }
         /// <summary>
@@ -93,8 +92,7 @@ namespace Library
                 var content = new StringContent(json, Encoding.UTF8, "application/json");
 
                 var response = await client.PostAsync(url, content);
-                var result = await response.Content.ReadAsStringAsync();
-                return result;
+                return await response.Content.ReadAsStringAsync();
             }
         }
     }
